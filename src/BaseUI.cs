@@ -1,0 +1,55 @@
+using UnityEngine;
+
+public class BaseUI : MonoBehaviour {
+
+    public void Replay()
+    {
+        if (Constants.isSoundOn() && Singleton<GameController>.Instance.soundController != null)
+        {
+            Singleton<GameController>.Instance.soundController.ButtonClick();
+        }
+
+        // Time scale is restored before loading, because the end screen leaves it at 0 and a new
+        // scene would otherwise start frozen.
+        Time.timeScale = 1;
+        Application.LoadLevel(Application.loadedLevel);
+
+        AdsCalling();
+    }
+
+    public void Home()
+    {
+        if (Constants.isSoundOn() && Singleton<GameController>.Instance.soundController != null)
+        {
+            Singleton<GameController>.Instance.soundController.ButtonClick();
+        }
+
+        Time.timeScale = 1;
+        Application.LoadLevel("MainMenuScene");
+
+        AdsCalling();
+    }
+    public void wResume()
+    {
+        // Reads soundController before the null check below, so this line assumes it exists.
+        Singleton<GameController>.Instance.soundController.carSound_Status(true);
+        Singleton<GameController>.Instance.soundController.inGameAmbient_Status(true);
+        if (Constants.isSoundOn() && Singleton<GameController>.Instance.soundController != null)
+        {
+            Singleton<GameController>.Instance.soundController.ButtonClick();
+        }
+        Time.timeScale = 1;
+        // Destroying this object removes the pause or end panel this script is attached to.
+        Destroy(this.gameObject);
+    }
+
+
+    public void AdsCalling()
+    {
+        if (IntegrationManager.Instance != null)
+        {
+            IntegrationManager.Instance.ShowAdmobInterstetials();
+        }
+    }
+
+}
