@@ -25,7 +25,7 @@ public class BaseUI : MonoBehaviour {
         }
 
         Time.timeScale = 1;
-        Application.LoadLevel("MainMenuScene");
+        Application.LoadLevel("MainMenu");
 
         AdsCalling();
     }

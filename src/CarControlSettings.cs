@@ -21,7 +21,7 @@ public class CarControlSettings : MonoBehaviour {
     }
     public void SteeringControl()
     {
-
+        SetValues(false, true);
     }
 
     public void TiltControl()

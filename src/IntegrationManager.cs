@@ -348,6 +348,7 @@ public class IntegrationManager : MonoBehaviour {
 				}
 			};
 			HZIncentivizedAd.SetDisplayListener (listener);
+			HZIncentivizedAd.Show ();
 		} else {
 			ShowUnityAds_RewardedVideo ();
 			print ("Show unity Rewarded Video Instead of heyzap");
@@ -383,6 +384,7 @@ public class IntegrationManager : MonoBehaviour {
                 
             };
             HZIncentivizedAd.SetDisplayListener(listener);
+            HZIncentivizedAd.Show();
         } else {
             if (NeedPopup) {
                 GameObject m_Popup = (GameObject)Instantiate(PopUpObj);
@@ -816,7 +818,7 @@ public class IntegrationManager : MonoBehaviour {
 		
 
 	public void ExitGamePanel(){
-		if (PlayerPrefs.GetString ("RemoveAds").Equals ("true")) {
+		if (PlayerPrefs.GetInt ("Remove_Ads") == 1) {
 			return;
 		}
 
@@ -831,7 +833,7 @@ public class IntegrationManager : MonoBehaviour {
 		}
 	}
 	public void GamePausePanel(){
-		if (PlayerPrefs.GetString ("RemoveAds").Equals ("true")) {
+		if (PlayerPrefs.GetInt ("Remove_Ads") == 1) {
 			return;
 		}
 
@@ -846,7 +848,7 @@ public class IntegrationManager : MonoBehaviour {
 		}
 	}
 	public void MoreGameExitPanel(){
-		if (PlayerPrefs.GetString ("RemoveAds").Equals ("true")) {
+		if (PlayerPrefs.GetInt ("Remove_Ads") == 1) {
 			return;
 		}
 		if (HZInterstitialAd.IsAvailable ()) {
@@ -860,7 +862,7 @@ public class IntegrationManager : MonoBehaviour {
 		}
 	}
 	public void EveryLoadingScreen(){
-		if (PlayerPrefs.GetString ("RemoveAds").Equals ("true")) {
+		if (PlayerPrefs.GetInt ("Remove_Ads") == 1) {
 			return;
 		}
 		if (HZInterstitialAd.IsAvailable ()) {
@@ -875,7 +877,7 @@ public class IntegrationManager : MonoBehaviour {
 	}
 
 	public void SettingsGamePanel(){
-		if (PlayerPrefs.GetString ("RemoveAds").Equals ("true")) {
+		if (PlayerPrefs.GetInt ("Remove_Ads") == 1) {
 			return;
 		}
 		if (Chartboost.hasInterstitial (CBLocation.Default)) {

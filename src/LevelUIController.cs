@@ -15,6 +15,7 @@ public class LevelUIController : MonoBehaviour
     // Use this for initialization
     void Start()
     {
+        unlockedLevels = Singleton<GameController>.Instance.GetUnlockLevels();
         StartCoroutine(InstantiateStages());
 
         print("uk : Level Selection");
@@ -32,8 +33,8 @@ public class LevelUIController : MonoBehaviour
     }
 
     /// <summary>
-    /// Marks levels below unlockedLevels as playable and shows the lock overlay on the rest;
-    /// unlockedLevels stays 1 here, so only the first is open.
+    /// Marks levels below unlockedLevels, the saved progress, as playable and shows the lock
+    /// overlay on the rest.
     /// </summary>
     IEnumerator InstantiateStages()
     {

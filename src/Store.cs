@@ -38,7 +38,7 @@ public class Store : MonoBehaviour {
     }
     public void CurrencyPack(string val)
     {
-       
+        IntegrationManager.Instance.Purchase_Consumable(val);
     }
 
     #region Code to set inApp purchase dev console values

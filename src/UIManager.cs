@@ -36,6 +36,7 @@ public class UIManager : MonoBehaviour
 
     void Start()
     {
+        Singleton<GameController>.Instance.isGameCompleted = false;
         playerController = FindObjectOfType<PlayerController>();
         gameSceneController = FindObjectOfType<GameSceneController>();
         UITargetStatus(0);
@@ -137,6 +138,8 @@ public class UIManager : MonoBehaviour
     }
     public void GameCompleted()
     {
+        Singleton<GameController>.Instance.isGameCompleted = true;
+        Singleton<GameController>.Instance.SetUnlockLevels();
         StartCoroutine(Fading(LevelComppleteUI_Prefab, 2));
     }
     public void EndingMsg(string val)

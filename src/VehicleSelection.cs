@@ -107,6 +107,10 @@ public class VehicleSelection : MonoBehaviour
 
     public void VehicleLowerLocksEnable()
     {
+        for (int i = 0; i < vehicle_LowerLockList.Length; i++)
+        {
+            vehicle_LowerLockList[i].SetActive(PlayerPrefs.GetInt("Vehicle_" + i) == 0);
+        }
     }
 
     public void ArrowBtnClicked(string arrowName)
@@ -340,6 +344,14 @@ public class VehicleSelection : MonoBehaviour
 
     public void IncentivizedHeyApp()
     {
+        HZIncentivizedAd.SetDisplayListener((adState, adTag) =>
+        {
+            if (adState.Equals("incentivized_result_complete"))
+            {
+                VideoResultComplete();
+            }
+        });
+        HZIncentivizedAd.Show();
     }
     public void showUnityAdRewarded()
     {

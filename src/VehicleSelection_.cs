@@ -195,7 +195,7 @@ public class VehicleSelection_ : MonoBehaviour {
 
     public void PlayBtnPressed()
     {
-       
+        StartCoroutine(waitforSound(2));
     }
 
     IEnumerator waitforSound(int id)
