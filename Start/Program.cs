@@ -59,8 +59,7 @@ public static class Game
                     Console.WriteLine("Usage: " + words[0] + " OBJECT OTHER, with OBJECT an active object");
                     return;
                 }
-                Engine.Contact(obj, words[0] == "hit" ? "OnCollisionEnter" : words[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", other);
-                Engine.Frame();
+                Engine.Frame(() => Engine.Contact(obj, words[0] == "hit" ? "OnCollisionEnter" : words[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", other));
                 return;
         }
         if (words.Length < 2)
@@ -77,9 +76,11 @@ public static class Game
             return;
         }
         object argument = words.Length > 2 ? Argument(string.Join(" ", words.Skip(2))) : null;
-        if (setActive) target.SetActive(argument is bool on && on);
-        else target.SendMessage(words[1], argument);
-        Engine.Frame();
+        Engine.Frame(() =>
+        {
+            if (setActive) target.SetActive(argument is bool on && on);
+            else target.SendMessage(words[1], argument);
+        });
     }
 
     static object Argument(string text)

@@ -40,7 +40,7 @@ public class UIController : MonoBehaviour
     public void ShowCounting(float remainingTime)
     {
         countingPanel.SetActive(true);
-        counting_txt.text = ((int)remainingTime + 1).ToString();
+        counting_txt.text = ((int)System.Math.Ceiling(remainingTime)).ToString();
     }
 
     public void OffCountingPanel()

@@ -193,7 +193,7 @@ public class MainMenuTests : Play
     [Fact]
     public void J18_StoreSlidesInShowsPricesAndCashPackIsUnpaid()
     {
-        Type("wait 0.1", "MyPopup ButtonClicked", "TopBar StoreBtnPressed");
+        Type("wait 0.1", "MyPopup ButtonClicked", "TopBar StoreBtnPressed", "wait 0.02");
         Assert.True(Find("Store").transform.localPosition.y < -600);
         Type("wait 0.6");
         Assert.Equal(0, Find("Store").transform.localPosition.y);

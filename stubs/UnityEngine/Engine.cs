@@ -354,8 +354,8 @@ namespace UnityEngine
                 if (!m.destroyed && m.enabled && m.gameObject.activeInHierarchy) Call(m, message);
         }
 
-        /// <summary>Runs one frame of 0.02 s of real time.</summary>
-        public static void Frame()
+        /// <summary>Runs one frame of 0.02 s of real time; input, if given, comes after Start, as the UI's events do.</summary>
+        public static void Frame(Action input = null)
         {
             frameCount++;
             Time.deltaTime = (float)(frameTime * Time.timeScale);
@@ -380,6 +380,7 @@ namespace UnityEngine
                     m.started = true;
                     Call(m, "Start");
                 }
+            input?.Invoke();
 
             float deltaTime = Time.deltaTime;
             for (fixedAccumulated += deltaTime; fixedAccumulated >= fixedTime - 1e-6; fixedAccumulated -= fixedTime)
