@@ -88,13 +88,8 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool loop, isPlaying;
-        public void Play()
-        {
-            isPlaying = true;
-            Debug.Log(gameObject.name + " plays " + clip?.name);
-        }
-        public void Stop() => isPlaying = false;
+        public void Play() => Debug.Log(gameObject.name + " plays " + clip?.name);
+        public void Stop() { }
         public void PlayOneShot(AudioClip shot) => Debug.Log(gameObject.name + " plays " + shot?.name);
     }
 }
