@@ -86,7 +86,9 @@ public class RaceTests : Play
         Transform car = Find("PlayerCar").transform;
         car.eulerAngles = new Vector3(30, 45, 10);
         Type("UIManager RefreshBtn");
-        Assert.Equal(new Vector3(0, 45, 0).ToString(), car.eulerAngles.ToString());
+        Assert.Equal(0, car.eulerAngles.x, 2);
+        Assert.Equal(45, car.eulerAngles.y, 2);
+        Assert.Equal(0, car.eulerAngles.z, 2);
         car.eulerAngles = new Vector3(30, 45, 10);
         Type("UIManager RefreshBtn");
         Assert.Equal(30, car.eulerAngles.x, 2);
