@@ -154,7 +154,7 @@ namespace UnityEngine
             copy.name = source.name + "(Clone)";
             foreach (object c in map.Values.ToList())
                 if (c is MonoBehaviour m) Remap(m, map);
-            if (copy.activeInHierarchy && !building) Activation(copy, true);
+            if (copy.activeInHierarchy) Activation(copy, true);
             return (T)map[original];
         }
 
