@@ -271,6 +271,13 @@ public static class Scenes
         GameObject traffic = Obj("TrafficCar", null, true, "cars");
         traffic.AddComponent<BoxCollider>();
         traffic.transform.localPosition = new Vector3(3, 0, 20);
+        for (int i = 0; i < 5; i++)
+        {
+            GameObject target = Obj("TargetCar" + i, null, true, "cars");
+            target.AddComponent<BoxCollider>();
+            target.AddComponent<TargetCar>().cash = 500;
+            target.transform.localPosition = new Vector3(-3, 0, 40 + 20 * i);
+        }
         Add<Traffic_Handler>("TrafficHandler");
         GameObject road = Obj("Road");
         road.AddComponent<Tiling>().rend = road.AddComponent<MeshRenderer>();

@@ -39,8 +39,8 @@ public class BaseUI : MonoBehaviour {
             Singleton<GameController>.Instance.soundController.ButtonClick();
         }
         Time.timeScale = 1;
-        // Destroying this object removes the pause or end panel this script is attached to.
-        Destroy(this.gameObject);
+        // Hiding this object closes the pause panel this script is attached to, so it can be shown again.
+        gameObject.SetActive(false);
     }
 
 

@@ -58,7 +58,7 @@ public class UIManager : MonoBehaviour
         if (Singleton<GameController>.Instance.isGameCompleted)
             return;
 
-        if (Input.GetKey(KeyCode.F))
+        if (Input.GetKeyDown(KeyCode.F))
         {
             FireBtn(true);
         }
@@ -68,7 +68,7 @@ public class UIManager : MonoBehaviour
         }
 
 
-        if (Input.GetKey(KeyCode.G))
+        if (Input.GetKeyDown(KeyCode.G))
             MissileBtn();
 
         Timer();
@@ -296,6 +296,10 @@ public class UIManager : MonoBehaviour
    
     public void AdsCalling()
     {
+        if (IntegrationManager.Instance != null)
+        {
+            IntegrationManager.Instance.GamePausePanel();
+        }
     }
     #endregion
 }

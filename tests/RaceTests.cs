@@ -28,8 +28,12 @@ public class RaceTests : Play
     {
         Type("UIManager FireBtn true", "wait 1", "UIManager FireBtn false", "wait 1");
         Assert.Equal(4, Clones("Bullet"));
+        Type("key F 1", "wait 1");
+        Assert.Equal(8, Clones("Bullet"));
         Assert.Equal("3", Text("MissileCount"));
-        Type("key G 0.2", "key G");
+        Type("key G 0.1");
+        Assert.Equal(1, Clones("Missile"));
+        Type("key G", "key G", "key G");
         Assert.Equal(3, Clones("Missile"));
         Assert.Equal("0", Text("MissileCount"));
         Assert.Equal(0, Constants.GetTotalMissile());
@@ -38,15 +42,17 @@ public class RaceTests : Play
     [Fact]
     public void J14_TargetsCashCoinEffectAndLevelCompleteUnlocksTheNextLevel()
     {
-        Type("UIManager UITargetStatus 1", "UIManager UITargetStatus 1");
+        Type("key G", "hit TargetCar0 PlayerCar", "hit TargetCar0 Missile(Clone)", "hit TargetCar1 Missile(Clone)");
         Assert.Equal("2/5", Text("TargetStatus"));
-        Get<UIManager>("UIManager").TotalCashEarn = 250;
-        Type("UIManager UICollectCash", "UIManager CoinParticle");
-        Assert.Equal("250", Text("CashCollect"));
+        Assert.Equal("1000", Text("CashCollect"));
+        Assert.Null(Find("TargetCar0"));
         Assert.Equal("CoinEffectPos", Find("CoinParticle(Clone)").transform.parent.gameObject.name);
         Type("wait 1.1");
         Assert.Null(Find("CoinParticle(Clone)"));
-        Type("UIManager GameCompleted", "wait 1");
+        Type("hit TargetCar2 Missile(Clone)", "hit TargetCar3 Missile(Clone)");
+        Assert.Equal(0, Clones("LevelCompleteUI"));
+        Type("hit TargetCar4 Missile(Clone)", "wait 1");
+        Assert.Equal("5/5", Text("TargetStatus"));
         Assert.Equal(1, Clones("LevelCompleteUI"));
         Assert.Equal(2, GameController.Instance.GetUnlockLevels());
         Assert.True(GameController.Instance.isGameCompleted);
@@ -78,10 +84,14 @@ public class RaceTests : Play
         Type("UIManager PauseBtnPressed");
         Assert.Equal(0, Time.timeScale);
         Assert.True(Active("PausePanel"));
+        Assert.Contains("Heyzap shows an interstitial", Log);
         Type("PausePanel wResume");
         Assert.Equal(1, Time.timeScale);
-        Assert.Null(Find("PausePanel"));
+        Assert.False(Active("PausePanel"));
         Assert.Contains("CarSound plays CarEngine", Log);
+        Type("UIManager PauseBtnPressed");
+        Assert.True(Active("PausePanel"));
+        Type("PausePanel wResume");
 
         Transform car = Find("PlayerCar").transform;
         car.eulerAngles = new Vector3(30, 45, 10);
