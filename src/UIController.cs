@@ -17,21 +17,24 @@ public class UIController : MonoBehaviour
 
     void Update()
     {
-        if (Input.GetKeyDown(KeyCode.LeftArrow))
-            player.ShowDragBehaviour(new Vector2(-1, 0));
-        if (Input.GetKeyDown(KeyCode.RightArrow))
-            player.ShowDragBehaviour(new Vector2(1, 0));
-        if (Input.GetKeyDown(KeyCode.UpArrow))
-            player.isJump = true;
-        if (Input.GetKeyDown(KeyCode.DownArrow))
-            player.isSlide = true;
-
-        if (Input.GetKeyDown(KeyCode.Space))
+        // The player is held still during the countdown and after a crash, so no key moves it then.
+        if (!player.isDied)
         {
-            player.PlayerCurrentState(true);
-            player.PlayFlyStartSound();
+            if (Input.GetKeyDown(KeyCode.LeftArrow))
+                player.ShowDragBehaviour(new Vector2(-1, 0));
+            if (Input.GetKeyDown(KeyCode.RightArrow))
+                player.ShowDragBehaviour(new Vector2(1, 0));
+            if (Input.GetKeyDown(KeyCode.UpArrow))
+                player.isJump = true;
+            if (Input.GetKeyDown(KeyCode.DownArrow))
+                player.isSlide = true;
+            if (Input.GetKeyDown(KeyCode.Space))
+            {
+                player.PlayerCurrentState(true);
+                player.PlayFlyStartSound();
+            }
         }
-        else if (Input.GetKeyUp(KeyCode.Space))
+        if (Input.GetKeyUp(KeyCode.Space))
         {
             Land();
         }

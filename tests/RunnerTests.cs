@@ -12,8 +12,13 @@ public class RunnerTests : Play
     public void J20_CountdownLanesJumpSlideFlightAndStamina()
     {
         Assert.Equal("3", Text("Counting"));
-        Type("wait 1");
+        Image stamina = Get<Image>("StaminaBar");
+        float full = stamina.fillAmount;
+        Vector3 start = Player.transform.position;
+        Type("key Space 1", "key RightArrow");
         Assert.Equal("2", Text("Counting"));
+        Assert.Equal(start, Player.transform.position);
+        Assert.Equal(full, stamina.fillAmount);
         Type("wait 2.1");
         Assert.False(Active("CountingPanel"));
         Assert.Contains("InGameSound plays StartRun", Log);
@@ -32,7 +37,6 @@ public class RunnerTests : Play
         Assert.Contains("PlayerModel animator isSlide1", Log);
         Assert.Equal(0.25f, Player.playerCollider.center.y);
 
-        Image stamina = Get<Image>("StaminaBar");
         float running = stamina.fillAmount;
         Assert.True(running < 1);
         Engine.Press(KeyCode.Space);
