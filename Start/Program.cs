@@ -64,7 +64,7 @@ public static class Game
         }
         if (words.Length < 2)
         {
-            Console.WriteLine("Usage: OBJECT METHOD [ARG] | key KEY [SECONDS] | wait SECONDS | hit|enter|exit OBJECT OTHER | show");
+            Console.WriteLine("Usage: OBJECT METHOD [ARG...] | key KEY [SECONDS] | wait SECONDS | hit|enter|exit OBJECT OTHER | show");
             return;
         }
         // A button wired to GameObject.SetActive reaches inactive objects too.
@@ -79,6 +79,12 @@ public static class Game
         Engine.Frame(() =>
         {
             if (setActive) target.SetActive(argument is bool on && on);
+            // Several ARGs call the public method that takes that many, as a script would.
+            else if (words.Length > 3)
+            {
+                if (!Engine.CallMethod(target, words[1], words.Skip(2).ToArray()))
+                    Debug.LogError("No public " + words[1] + " with " + (words.Length - 2) + " parameters on " + words[0]);
+            }
             else target.SendMessage(words[1], argument);
         });
     }

@@ -146,12 +146,12 @@ public static class Scenes
         menu.loadingScene = Obj("LoadingScene", canvas, false);
         menu.progressSlider = Bar("ProgressBar", menu.loadingScene);
 
+        // The shop's script wakes once its fields are set; the menu opens and its Back closes CarShopUI.
         GameObject shop = Obj("VehicleSelection", canvas, false);
         VehicleSelection cars = shop.AddComponent<VehicleSelection>();
-        menu.vehicleselection = shop;
         manager.vselection = cars;
         cars.mainmmenu = menu.mainmenus;
-        GameObject shopUI = cars.vehicleSelection_UI = Obj("CarShopUI", shop);
+        GameObject shopUI = menu.vehicleselection = cars.vehicleSelection_UI = Obj("CarShopUI", shop, false);
         cars.carsPanel = Obj("CarsPanel", shopUI);
         cars.vehicleList = Row("Car", 5, cars.carsPanel);
         cars.vehicleBodyList = cars.vehicleList.Select(car => Add<MeshRenderer>("Body", car).gameObject).ToArray();
@@ -169,6 +169,7 @@ public static class Scenes
         cars.purchasingPopUp = Obj("PurchasingPopUp", shopUI, false);
         cars.loadingPanel = Obj("CarLoadingPanel", shop, false);
         cars.progressSlider = Bar("CarProgressBar", cars.loadingPanel);
+        shop.SetActive(true);
 
         TopBarUI top = Add<TopBarUI>("TopBar", canvas);
         top.totalCash_txt = Label("TotalCash", top.gameObject).gameObject;

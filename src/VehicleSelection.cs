@@ -331,6 +331,7 @@ public class VehicleSelection : MonoBehaviour
     {
         loadingPanel.SetActive(true);
         vehicleSelection_UI.SetActive(false);
+        ap = SceneManager.LoadSceneAsync("GamePlay");
     }
 
     void IsVideoAdsAvailable()             //to check which video ad to show
@@ -352,6 +353,7 @@ public class VehicleSelection : MonoBehaviour
             }
         });
         HZIncentivizedAd.Show();
+        HZIncentivizedAd.Fetch();
     }
     public void showUnityAdRewarded()
     {

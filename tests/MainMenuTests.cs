@@ -37,8 +37,11 @@ public class MainMenuTests : Play
     [Fact]
     public void J3_CarSelectionSettingsAndExitPanelWithItsAd()
     {
+        Type("MainMenuUiController VehicleSelection", "wait 1", "VehicleSelection BackBtnClicked");
+        Assert.True(Active("MainMenuPanel"));
+        Assert.False(Active("CarShopUI"));
         Type("MainMenuUiController VehicleSelection", "wait 1");
-        Assert.True(Active("CarShopUI"));
+        Assert.True(Active("CarShopUI") && Active("Car0"));
         Assert.False(Active("MainMenuPanel"));
         Assert.True(Active("BackBtn"));
         Type("MainMenuUiController settingPressed", "wait 1");
@@ -106,7 +109,7 @@ public class MainMenuTests : Play
     }
 
     [Fact]
-    public void J8_StoreCarPurchaseIsUnpaidAndRewardedVideosOpenTheLoadingPanel()
+    public void J8_StoreCarPurchaseIsUnpaidAndRewardedVideosLoadTheRace()
     {
         OpenCarShop();
         Type("VehicleSelection DirectVehicleShow 1", "VehicleSelection vehicleBuyBtnClicked", "wait 0.1");
@@ -115,10 +118,10 @@ public class MainMenuTests : Play
         Type("VehicleSelection showUnityAdRewarded");
         Assert.True(Active("CarLoadingPanel"));
         Assert.False(Active("CarShopUI"));
-        Type("CarLoadingPanel SetActive false", "CarShopUI SetActive true", "VehicleSelection IncentivizedHeyApp");
-        Assert.Contains("Heyzap shows a rewarded video", Log);
-        Assert.True(Active("CarLoadingPanel"));
-        Assert.False(Active("CarShopUI"));
+        Type("VehicleSelection IncentivizedHeyApp", "VehicleSelection IncentivizedHeyApp");
+        Assert.Equal(2, Count("Heyzap shows a rewarded video"));
+        Type("wait 0.2");
+        Assert.Equal("GamePlay", Scene);
     }
 
     [Fact]
@@ -154,7 +157,8 @@ public class MainMenuTests : Play
         Assert.True(Active("Store"));
         Assert.False(Active("PopUp(Clone)"));
 
-        Constants.SetTotalCash(5000);
+        Type("IntegrationManager ShowUnityAds_RewardedVideo Cash 5000", "MyPopup ButtonClicked");
+        Assert.Equal("5000", Text("TotalCash"));
         Type("VehicleSelectionPanel VehiclePurchasedPressed");
         Assert.Equal("CONFIRMATION", Text("Title"));
         Type("PopUp(Clone) ButtonClicked");
@@ -217,8 +221,7 @@ public class MainMenuTests : Play
         Type("LeaderBoard ProfileAction");
         Assert.Contains("Game services: score 100 submitted to leaderboard_high_score", Log);
         Assert.Contains("Game services: leaderboard leaderboard_high_score, Local Player 100", Log);
-        Get<LeaderBoardManager>("LeaderBoard").SubmitAchievement("first_race", true, 5);
-        Type("LeaderBoard ShowAchievementUI");
+        Type("LeaderBoard SubmitAchievement first_race true 5", "LeaderBoard ShowAchievementUI");
         Assert.Contains("Game services: achievements [first_race 5]", Log);
         Type("LeaderBoard ResetAchievements", "LeaderBoard ShowAchievementUI");
         Assert.Contains("Game services: achievements []", Log);

@@ -286,6 +286,24 @@ namespace UnityEngine
             return found;
         }
 
+        /// <summary>
+        /// Calls the public method of that name with one parameter for each word on every script of
+        /// the object, each word converted to its parameter's type; false when none has it.
+        /// </summary>
+        public static bool CallMethod(GameObject go, string name, string[] words)
+        {
+            bool found = false;
+            foreach (Component c in go.components.ToList())
+            {
+                if (!(c is MonoBehaviour m) || m.destroyed) continue;
+                MethodInfo mi = m.GetType().GetMethods().FirstOrDefault(x => x.Name == name && x.GetParameters().Length == words.Length);
+                if (mi == null) continue;
+                found = true;
+                Invoke(m, mi, mi.GetParameters().Select((p, i) => Coerce(words[i], p.ParameterType)).ToArray());
+            }
+            return found;
+        }
+
         static object Coerce(object value, Type type)
         {
             if (value == null || type.IsInstanceOfType(value)) return value;
