@@ -271,35 +271,28 @@ namespace UnityEngine
         }
 
         /// <summary>Calls the named method on every script of the object; false when none has it.</summary>
-        public static bool Message(GameObject go, string name, object argument)
-        {
-            bool found = false;
-            foreach (Component c in go.components.ToList())
-            {
-                if (!(c is MonoBehaviour m) || m.destroyed) continue;
-                MethodInfo mi = FindMethod(m.GetType(), name, argument != null);
-                if (mi == null) continue;
-                found = true;
-                ParameterInfo[] ps = mi.GetParameters();
-                Invoke(m, mi, ps.Length == 0 ? null : new[] { Coerce(argument, ps[0].ParameterType) });
-            }
-            return found;
-        }
+        public static bool Message(GameObject go, string name, object argument) =>
+            Send(go, type => FindMethod(type, name, argument != null), new[] { argument });
 
         /// <summary>
         /// Calls the public method of that name with one parameter for each word on every script of
         /// the object, each word converted to its parameter's type; false when none has it.
         /// </summary>
-        public static bool CallMethod(GameObject go, string name, string[] words)
+        public static bool CallMethod(GameObject go, string name, string[] words) =>
+            Send(go, type => type.GetMethods().FirstOrDefault(mi => mi.Name == name && mi.GetParameters().Length == words.Length), words);
+
+        /// <summary>Calls, on every script of the object, the method that find picks for its type.</summary>
+        static bool Send(GameObject go, Func<Type, MethodInfo> find, object[] arguments)
         {
             bool found = false;
             foreach (Component c in go.components.ToList())
             {
                 if (!(c is MonoBehaviour m) || m.destroyed) continue;
-                MethodInfo mi = m.GetType().GetMethods().FirstOrDefault(x => x.Name == name && x.GetParameters().Length == words.Length);
+                MethodInfo mi = find(m.GetType());
                 if (mi == null) continue;
                 found = true;
-                Invoke(m, mi, mi.GetParameters().Select((p, i) => Coerce(words[i], p.ParameterType)).ToArray());
+                ParameterInfo[] ps = mi.GetParameters();
+                Invoke(m, mi, ps.Length == 0 ? null : ps.Select((p, i) => Coerce(arguments[i], p.ParameterType)).ToArray());
             }
             return found;
         }
