@@ -56,7 +56,7 @@ public static class Game
                 GameObject obj = Engine.Find(words.ElementAtOrDefault(1) ?? ""), other = Engine.Find(words.ElementAtOrDefault(2) ?? "", false);
                 if (obj == null || other == null)
                 {
-                    Console.WriteLine("Usage: " + words[0] + " OBJECT OTHER, with OBJECT an active object");
+                    Console.WriteLine("Usage: " + words[0] + " OBJECT OTHER, with OBJECT an active object and OTHER an object of the scene");
                     return;
                 }
                 Engine.Frame(() => Engine.Contact(obj, words[0] == "hit" ? "OnCollisionEnter" : words[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", other));
