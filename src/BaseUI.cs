@@ -31,9 +31,11 @@ public class BaseUI : MonoBehaviour {
     }
     public void wResume()
     {
-        // Reads soundController before the null check below, so this line assumes it exists.
-        Singleton<GameController>.Instance.soundController.carSound_Status(true);
-        Singleton<GameController>.Instance.soundController.inGameAmbient_Status(true);
+        if (Singleton<GameController>.Instance.soundController != null)
+        {
+            Singleton<GameController>.Instance.soundController.carSound_Status(true);
+            Singleton<GameController>.Instance.soundController.inGameAmbient_Status(true);
+        }
         if (Constants.isSoundOn() && Singleton<GameController>.Instance.soundController != null)
         {
             Singleton<GameController>.Instance.soundController.ButtonClick();

@@ -228,6 +228,7 @@ public class IntegrationManager : MonoBehaviour {
 
         if (Advertisement.IsReady(UnityAds_zoneID))
         {
+            _reward = "";
             var options = new ShowOptions { resultCallback = HandleShowResult };
             Advertisement.Show(UnityAds_zoneID, options);
         }
@@ -319,7 +320,9 @@ public class IntegrationManager : MonoBehaviour {
 			Advertisement.Show ();
 		}
 			
-		HeyzappTxt.text = "btn Heyzap Available Status = " + HZInterstitialAd.IsAvailable ();
+		if (HeyzappTxt != null) {
+			HeyzappTxt.text = "btn Heyzap Available Status = " + HZInterstitialAd.IsAvailable ();
+		}
 
 	}
 		
@@ -350,7 +353,7 @@ public class IntegrationManager : MonoBehaviour {
 			HZIncentivizedAd.SetDisplayListener (listener);
 			HZIncentivizedAd.Show ();
 		} else {
-			ShowUnityAds_RewardedVideo ();
+			ShowUnityAds_RewardedVideo (typeOfReward, valueOfReward);
 			print ("Show unity Rewarded Video Instead of heyzap");
 		}
 		HZIncentivizedAd.Fetch ();

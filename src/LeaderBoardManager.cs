@@ -30,6 +30,12 @@ public class LeaderBoardManager : MonoBehaviour
 		}
 	}
 
+	private void OnDisable()
+	{
+		UM_GameServiceManager.OnPlayerConnected -= OnPlayerConnected;
+		UM_GameServiceManager.OnPlayerDisconnected -= OnPlayerDisconnected;
+	}
+
 
 
 	private void OnPlayerConnected()
@@ -56,6 +62,7 @@ public class LeaderBoardManager : MonoBehaviour
 
 	private void SubmitScore()
 	{
+		hiScore = Constants.GetTotalScore();
 		Singleton<UM_GameServiceManager>.Instance.SubmitScore(LeaderBoard, hiScore);
 
 	}
@@ -144,10 +151,11 @@ public class LeaderBoardManager : MonoBehaviour
 		if(Singleton<UM_GameServiceManager>.Instance.ConnectionSate == UM_ConnectionState.CONNECTED) {
 
 			// The photo is polled every frame. The load is requested once per component, guarded
-			// by isAvatarLoaded, and a new sprite is built each frame once the photo exists.
+			// by isAvatarLoaded, and a sprite is built once for each photo that arrives.
 			if(Singleton<UM_GameServiceManager>.Instance.Player.SmallPhoto != null) {
 				Texture2D IconTexture =  Singleton<UM_GameServiceManager>.Instance.Player.SmallPhoto;
-				PlayerIcon.overrideSprite = Sprite.Create (IconTexture, new Rect (0, 0, IconTexture.width, IconTexture.height), new Vector2 (0.5f, 0.5f), 100);
+				if (PlayerIcon.overrideSprite == null || PlayerIcon.overrideSprite.texture != IconTexture)
+					PlayerIcon.overrideSprite = Sprite.Create (IconTexture, new Rect (0, 0, IconTexture.width, IconTexture.height), new Vector2 (0.5f, 0.5f), 100);
 			}else {
 				if(!isAvatarLoaded){
 					isAvatarLoaded = true;

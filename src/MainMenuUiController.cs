@@ -22,13 +22,9 @@ public class MainMenuUiController : MonoBehaviour
 
     void Start()
     {
-        // Clears every saved PlayerPrefs value, including cash, missiles, unlocked levels, sound
-        // and control mode, every time the main menu starts.
-        PlayerPrefs.DeleteAll();
-
         uiHandler = FindObjectOfType<UIHandler>();
 
-        Singleton<GameController>.Instance.soundController.PlayMainMenuMusic();
+        if(Singleton<GameController>.Instance.soundController) Singleton<GameController>.Instance.soundController.PlayMainMenuMusic();
 
         IntegrationManager.Instance.ShowBanner();
 

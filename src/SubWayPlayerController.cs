@@ -217,7 +217,8 @@ public class SubWayPlayerController : MonoBehaviour
 			
 
 
-		if (!isStartFlying) {
+		// Flight is held off while blinking, so the player keeps running then.
+		if (!isStartFlying || isStartBlinking) {
 			// runSpeed is distance per fixed step, not per second, so it scales with the fixed
 			// timestep.
 			transform.Translate (Vector3.forward * runSpeed);	

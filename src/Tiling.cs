@@ -14,7 +14,7 @@ public class Tiling : MonoBehaviour {
     {
        
             
-        offset = offset + scrollSpeed;
+        offset = offset + scrollSpeed * Time.deltaTime;
         if (offset >= 1) offset = -1;
         rend.material.SetTextureOffset("_MainTex", new Vector2(-offset, 0));
        

@@ -277,6 +277,7 @@ public class UIManager : MonoBehaviour
     }
     public void DelayGameOver()
     {
+        EndingMsg_txt.gameObject.SetActive(true);
         EndingMsg_txt.enabled = true;
         EndingMsg_txt.text = "You Are failed to complete this misison";
         // The two-second delay leaves the failure message readable before the fade begins.

@@ -217,14 +217,24 @@ public class MainMenuTests : Play
         Type("wait 0.1");
         Assert.Contains("Game services: signed in Local Player", Log);
         Assert.Equal("Connected", Text("PlayerName"));
-        Assert.NotNull(Get<Image>("PlayerIcon").overrideSprite);
+        Sprite icon = Get<Image>("PlayerIcon").overrideSprite;
+        Assert.NotNull(icon);
+        Type("wait 0.1");
+        Assert.Same(icon, Get<Image>("PlayerIcon").overrideSprite);
+        Constants.SetTotalCash(700);
         Type("LeaderBoard ProfileAction");
-        Assert.Contains("Game services: score 100 submitted to leaderboard_high_score", Log);
-        Assert.Contains("Game services: leaderboard leaderboard_high_score, Local Player 100", Log);
+        Assert.Contains("Game services: score 700 submitted to leaderboard_high_score", Log);
+        Assert.Contains("Game services: leaderboard leaderboard_high_score, Local Player 700", Log);
         Type("LeaderBoard SubmitAchievement first_race true 5", "LeaderBoard ShowAchievementUI");
         Assert.Contains("Game services: achievements [first_race 5]", Log);
         Type("LeaderBoard ResetAchievements", "LeaderBoard ShowAchievementUI");
         Assert.Contains("Game services: achievements []", Log);
+
+        Text name = Get<Text>("PlayerName");
+        Application.LoadLevel("MainMenu");
+        Type("wait 0.1");
+        Singleton<UM_GameServiceManager>.Instance.Connect();
+        Assert.Equal("Connected", name.text);
     }
 
     [Fact]
@@ -241,6 +251,12 @@ public class MainMenuTests : Play
         Assert.Equal("700", Text("TotalCash"));
         ads.ShowChartBoost_RewardedVideo("Cash", 100);
         Assert.Equal("800", Text("TotalCash"));
+        Heyzap.HZIncentivizedAd.SetDisplayListener(null);
+        Heyzap.HZIncentivizedAd.Show();
+        ads.ShowHeyzApp_RewardsVideo("Cash", 300);
+        Assert.Equal("1100", Text("TotalCash"));
+        ads.ShowUnityAds_RewardedVideo();
+        Assert.Equal("1100", Text("TotalCash"));
         ads.GamePausePanel();
         Assert.Contains("Heyzap shows an interstitial", Log);
         ads.LocalNotifications();

@@ -91,7 +91,12 @@ public class RaceTests : Play
         Assert.Contains("CarSound plays CarEngine", Log);
         Type("UIManager PauseBtnPressed");
         Assert.True(Active("PausePanel"));
+        SoundController sound = GameController.Instance.soundController;
+        GameController.Instance.soundController = null;
         Type("PausePanel wResume");
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(Active("PausePanel"));
+        GameController.Instance.soundController = sound;
 
         Transform car = Find("PlayerCar").transform;
         car.eulerAngles = new Vector3(30, 45, 10);
@@ -111,8 +116,12 @@ public class RaceTests : Play
         Assert.Equal("GamePlay", Scene);
         Assert.NotSame(race, Get<UIManager>("UIManager"));
         Assert.Contains("Admob shows an interstitial", Log);
-        Type("UIManager GameCompleted", "wait 1", "LevelCompleteUI(Clone) Home");
+        Type("UIManager GameCompleted", "wait 1");
+        GameController.Instance.soundController = null;
+        Type("LevelCompleteUI(Clone) Home", "wait 0.1");
         Assert.Equal("MainMenu", Scene);
+        Assert.Contains("Analytics: screen Main Menu Screen", Log);
+        Assert.Equal(2, GameController.Instance.GetUnlockLevels());
     }
 
     [Fact]
@@ -126,7 +135,7 @@ public class RaceTests : Play
         Material road = Get<MeshRenderer>("Road").material;
         Vector2 offset = road.textureOffsets["_MainTex"];
         Type("wait 0.02");
-        Assert.NotEqual(offset.x, road.textureOffsets["_MainTex"].x);
+        Assert.Equal(offset.x - 0.012f, road.textureOffsets["_MainTex"].x, 4);
 
         Type("enter PlayerCar TrafficCar", "exit PlayerCar TrafficCar", "enter PlayerCar TrafficCar");
         Assert.Equal(1, Count("Effects plays SideHit"));

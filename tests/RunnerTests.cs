@@ -85,6 +85,9 @@ public class RunnerTests : Play
             blinked |= !mesh.enabled;
         }
         Assert.True(blinked);
+        float running = Player.transform.position.z;
+        Type("key Space 0.5");
+        Assert.True(Player.transform.position.z > running + 0.2f * 25);
         Type("hit Player Hurdle", "wait 4");
         Assert.Equal(1, Count("animator isDie"));
         Assert.True(mesh.enabled);
