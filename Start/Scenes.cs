@@ -300,7 +300,6 @@ public static class Scenes
         player.slideColliderCenterYValue = 0.25f;
         player.slideColliderSizeYValue = 0.5f;
         player.runSpeed = 0.2f;
-        player.fowardThrust = 0.2f;
         GameObject model = Obj("PlayerModel", playerObj);
         player.playerAnimator = model.AddComponent<Animator>();
         model.AddComponent<BoxCollider>();

@@ -162,8 +162,7 @@ public class LeaderBoardManager : MonoBehaviour
 					Singleton<UM_GameServiceManager>.Instance.Player.LoadSmallPhoto();
 				}
 			}
-			// This runs every frame, so it replaces the name set by OnPlayerConnected.
-			PlayerName.text  ="Connected";
+			PlayerName.text  = Singleton<UM_GameServiceManager>.Instance.Player.Name;
 		} else {
 			PlayerName.text = "Disconnected";
 		}}

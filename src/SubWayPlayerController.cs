@@ -443,13 +443,13 @@ public class SubWayPlayerController : MonoBehaviour
 				onlyOnce = true;
 
 			// The trigger is "isSlide0" or "isSlide1". The integer Random.Range(0,2) picks 0 or 1
-			// only when x is exactly 0.
-			if (transform.position.x == 0) {
+			// only in the starting lane 0.
+			if (currentLane == 0) {
 				playerAnimator.SetTrigger ("isSlide" + Random.Range (0,2));
-			} else if (transform.position.x < 0) {
+			} else if (currentLane < 0) {
 				playerAnimator.SetTrigger ("isSlide" + 0);
 
-			} else if (transform.position.x > 0) {
+			} else if (currentLane > 0) {
 				playerAnimator.SetTrigger ("isSlide" + 1);
 
 			}
@@ -637,8 +637,8 @@ public class SubWayPlayerController : MonoBehaviour
 		upwardThrust = Mathf.MoveTowards (upwardThrust, 15, 15 * Time.deltaTime);
 
 			transform.position = new Vector3 (transform.position.x, Mathf.MoveTowards (transform.position.y, 3, Time.deltaTime * upwardThrust), transform.position.z);
-			// fowardThrust is distance per rendered frame, so flight speed depends on frame rate.
-			transform.Translate (Vector3.forward * fowardThrust);
+			// fowardThrust is distance per second.
+			transform.Translate (Vector3.forward * fowardThrust * Time.deltaTime);
 			SetRotation ();
 			uiController.DecreaseStamina (true);
 

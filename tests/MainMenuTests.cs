@@ -216,7 +216,7 @@ public class MainMenuTests : Play
     {
         Type("wait 0.1");
         Assert.Contains("Game services: signed in Local Player", Log);
-        Assert.Equal("Connected", Text("PlayerName"));
+        Assert.Equal("Local Player", Text("PlayerName"));
         Sprite icon = Get<Image>("PlayerIcon").overrideSprite;
         Assert.NotNull(icon);
         Type("wait 0.1");
@@ -233,8 +233,9 @@ public class MainMenuTests : Play
         Text name = Get<Text>("PlayerName");
         Application.LoadLevel("MainMenu");
         Type("wait 0.1");
+        name.text = "Closed";
         Singleton<UM_GameServiceManager>.Instance.Connect();
-        Assert.Equal("Connected", name.text);
+        Assert.Equal("Closed", name.text);
     }
 
     [Fact]

@@ -34,7 +34,7 @@ public class RunnerTests : Play
         Assert.Contains("PlayerModel animator isJump", Log);
         Assert.Equal(1.2f, Player.playerCollider.center.y);
         Type("wait 0.3", "key DownArrow");
-        Assert.Contains("PlayerModel animator isSlide1", Log);
+        Assert.Matches("PlayerModel animator isSlide[01]", Log);
         Assert.Equal(0.25f, Player.playerCollider.center.y);
 
         float running = stamina.fillAmount;
