@@ -65,10 +65,10 @@ public class LevelUIController : MonoBehaviour
     {
         // Hides the banner before loading through SendMessage on the Admob-tagged object, if one
         // exists.
-        GameObject admod = GameObject.FindGameObjectWithTag("Admob");
-        if (admod != null)
+        GameObject admob = GameObject.FindGameObjectWithTag("Admob");
+        if (admob != null)
         {
-            admod.SendMessage("HideBanner");
+            admob.SendMessage("HideBanner");
         }
 
         StartCoroutine(waitforSound(2));

@@ -144,8 +144,8 @@ public class MainMenuUiController : MonoBehaviour
                 Singleton<GameController>.Instance.soundController.GetComponent<Fading>().enabled = true;
 
                 Singleton<GameController>.Instance.soundController.GetComponent<Fading>().alpha = 0;
-                float fadeTime3 = Singleton<GameController>.Instance.soundController.GetComponent<Fading>().BeginFade(1);
-                yield return new WaitForSeconds(fadeTime3);
+                float exitFadeTime = Singleton<GameController>.Instance.soundController.GetComponent<Fading>().BeginFade(1);
+                yield return new WaitForSeconds(exitFadeTime);
                 Singleton<GameController>.Instance.soundController.GetComponent<Fading>().enabled = false;
                 ExitUI.SetActive(true);
 
@@ -161,8 +161,8 @@ public class MainMenuUiController : MonoBehaviour
 
                 Singleton<GameController>.Instance.soundController.GetComponent<Fading>().alpha = 0;
 
-                float fadeTime4 = Singleton<GameController>.Instance.soundController.GetComponent<Fading>().BeginFade(1);
-                yield return new WaitForSeconds(fadeTime4);
+                float settingsFadeTime = Singleton<GameController>.Instance.soundController.GetComponent<Fading>().BeginFade(1);
+                yield return new WaitForSeconds(settingsFadeTime);
 
                 Singleton<GameController>.Instance.soundController.GetComponent<Fading>().enabled = false;
                 SettingsUI.SetActive(true);
@@ -173,8 +173,8 @@ public class MainMenuUiController : MonoBehaviour
 
                 Singleton<GameController>.Instance.soundController.GetComponent<Fading>().alpha = 0;
 
-                float fadeTimee = Singleton<GameController>.Instance.soundController.GetComponent<Fading>().BeginFade(1);
-                yield return new WaitForSeconds(fadeTimee);
+                float vehicleSelectionFadeTime = Singleton<GameController>.Instance.soundController.GetComponent<Fading>().BeginFade(1);
+                yield return new WaitForSeconds(vehicleSelectionFadeTime);
 
                 Singleton<GameController>.Instance.soundController.GetComponent<Fading>().enabled = false;
 

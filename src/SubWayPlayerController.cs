@@ -163,9 +163,9 @@ public class SubWayPlayerController : MonoBehaviour
 		transform.position = new Vector3 (transform.position.x, transform.position.y, transform.position.z - 5);
 		playerTrigger.enabled = true;
 		playerAnimator.gameObject.SetActive (true);
-		SmoothFollowingT mainCameraSmoothFollo = mainCamera.GetComponent<SmoothFollowingT> ();
-		if (mainCameraSmoothFollo != null) {
-			mainCameraSmoothFollo.enabled = true;
+		SmoothFollowingT mainCameraSmoothFollow = mainCamera.GetComponent<SmoothFollowingT> ();
+		if (mainCameraSmoothFollow != null) {
+			mainCameraSmoothFollow.enabled = true;
 		}
 
 
@@ -592,9 +592,9 @@ public class SubWayPlayerController : MonoBehaviour
 
 				playerAnimator.gameObject.SetActive (false);
 			
-				SmoothFollowingT mainCameraSmoothFollo = mainCamera.GetComponent<SmoothFollowingT> ();
-				if (mainCameraSmoothFollo != null) {
-					mainCameraSmoothFollo.enabled = false;
+				SmoothFollowingT mainCameraSmoothFollow = mainCamera.GetComponent<SmoothFollowingT> ();
+				if (mainCameraSmoothFollow != null) {
+					mainCameraSmoothFollow.enabled = false;
 				}
 
 				ShakeCamera mainCameraShake = mainCamera.GetComponent<ShakeCamera> ();

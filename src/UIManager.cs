@@ -32,7 +32,7 @@ public class UIManager : MonoBehaviour
     bool isFire;
     float fireTimer;
     public float timerCounter;
-    bool MotionBlurStatus = true;
+    bool canRefresh = true;
 
     void Start()
     {
@@ -101,17 +101,17 @@ public class UIManager : MonoBehaviour
     public void RefreshBtn()
     {
         // Acts as a one-second cooldown so a repeated tap cannot refresh the car twice in a row.
-        if (MotionBlurStatus == true)
+        if (canRefresh == true)
         {
             playerController.RefreshClicked();
-            MotionBlurStatus = false;
+            canRefresh = false;
             Invoke("Delay", 1);
         }
        
     }
     void Delay()
     {
-        MotionBlurStatus = true;
+        canRefresh = true;
     }
 
     public void MissileBtn()
