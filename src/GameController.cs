@@ -31,10 +31,7 @@ public class GameController : Singleton<GameController>
     /// </summary>
     public int GetUnlockLevels()
     {
-        int levels = PlayerPrefs.GetInt(SelectedMission+"_", 1);    
-
-        return levels;
-
+        return PlayerPrefs.GetInt(SelectedMission+"_", 1);
     }
     public void SetUnlockLevels()
     {

@@ -247,7 +247,7 @@ public class IntegrationManager : MonoBehaviour {
 				FindObjectOfType<TopBarUI> ().TotalCashUI ();
 			}
 			if (NeedPopup) {
-				GameObject m_Popup = (GameObject)Instantiate (PopUpObj);
+				GameObject m_Popup = Instantiate (PopUpObj);
 				m_Popup.name = "MyPopup";
 				m_Popup.transform.SetParent (CanvasObj.transform, false);
 				m_Popup.GetComponent <PopUp> ().setPopUp ("Get your reward", "You have completed the video, collect your reward of (Unity)", "Collect", "ok");
@@ -259,7 +259,7 @@ public class IntegrationManager : MonoBehaviour {
 				ContinueGame (false);
 			}
 			if (NeedPopup) {
-				GameObject m_Popup = (GameObject)Instantiate (PopUpObj);
+				GameObject m_Popup = Instantiate (PopUpObj);
 				m_Popup.name = "MyPopup";
 				m_Popup.transform.SetParent (CanvasObj.transform, false);
 				m_Popup.GetComponent <PopUp> ().setPopUp ("Video Skipped", "You have skipped the video, try again (Unity) ", "OK", "ok");
@@ -271,7 +271,7 @@ public class IntegrationManager : MonoBehaviour {
 				ContinueGame (false);
 			}
 			if (NeedPopup) {
-				GameObject m_Popup = (GameObject)Instantiate (PopUpObj);
+				GameObject m_Popup = Instantiate (PopUpObj);
 				m_Popup.name = "MyPopup";
 				m_Popup.transform.SetParent (CanvasObj.transform, false);
 				m_Popup.GetComponent <PopUp> ().setPopUp ("Video Failed", "Check you internet connection (Unity)", "OK", "ok");
@@ -370,7 +370,7 @@ public class IntegrationManager : MonoBehaviour {
                 if (adState.Equals("incentivized_result_complete")) {
 
                     if (NeedPopup) {
-                        GameObject m_Popup = (GameObject)Instantiate(PopUpObj);
+                        GameObject m_Popup = Instantiate(PopUpObj);
                         m_Popup.name = "MyPopup";
                         m_Popup.transform.SetParent(CanvasObj.transform, false);
                         m_Popup.GetComponent<PopUp>().setPopUp("Get your reward", "You have completed the video, collect your reward of (Heyzap)", "Collect", "ok");
@@ -378,7 +378,7 @@ public class IntegrationManager : MonoBehaviour {
                 }
                 if (adState.Equals("incentivized_result_incomplete")) {
                     if (NeedPopup) {
-                        GameObject m_Popup = (GameObject)Instantiate(PopUpObj);
+                        GameObject m_Popup = Instantiate(PopUpObj);
                         m_Popup.name = "MyPopup";
                         m_Popup.transform.SetParent(CanvasObj.transform, false);
                         m_Popup.GetComponent<PopUp>().setPopUp("Video incompleted", "Check you internet connection (heyzapp)", "OK", "ok");
@@ -390,7 +390,7 @@ public class IntegrationManager : MonoBehaviour {
             HZIncentivizedAd.Show();
         } else {
             if (NeedPopup) {
-                GameObject m_Popup = (GameObject)Instantiate(PopUpObj);
+                GameObject m_Popup = Instantiate(PopUpObj);
                 m_Popup.name = "MyPopup";
                 m_Popup.transform.SetParent(CanvasObj.transform, false);
                 m_Popup.GetComponent<PopUp>().setPopUp("Video Unavailable", "Check you internet connection (heyzapp)", "OK", "ok");
@@ -465,14 +465,14 @@ public class IntegrationManager : MonoBehaviour {
 	void OnConnectFinished(UM_BillingConnectionResult result) {
 		if (result.isSuccess) {
 			if (NeedPopup) {
-				GameObject m_Popup = (GameObject)Instantiate (PopUpObj);
+				GameObject m_Popup = Instantiate (PopUpObj);
 				m_Popup.name = "MyPopup";
 				m_Popup.transform.SetParent (CanvasObj.transform, false);
 				m_Popup.GetComponent <PopUp> ().setPopUp ("Billing Initiated Success", "Successful to purchased (inapp)", "OK", "ok");
 			}
 		} else {
 			if (NeedPopup) {
-				GameObject m_Popup = (GameObject)Instantiate (PopUpObj);
+				GameObject m_Popup = Instantiate (PopUpObj);
 				m_Popup.name = "MyPopup";
 				m_Popup.transform.SetParent (CanvasObj.transform, false);
 				m_Popup.GetComponent <PopUp> ().setPopUp ("Billing Initiated Failed", "Failed to purchased (inapp)", "OK", "ok");
@@ -485,7 +485,7 @@ public class IntegrationManager : MonoBehaviour {
 		if (result.isSuccess) {
 			if (NeedPopup) {
 
-				GameObject m_Popup = (GameObject)Instantiate (PopUpObj);
+				GameObject m_Popup = Instantiate (PopUpObj);
 				m_Popup.name = "MyPopup";
 				m_Popup.transform.SetParent (CanvasObj.transform, false);
                 if (result.product.id == "remove_ads") {
@@ -514,7 +514,7 @@ public class IntegrationManager : MonoBehaviour {
 			}
 		} else {
 			if (NeedPopup) {
-				GameObject m_Popup = (GameObject)Instantiate (PopUpObj);
+				GameObject m_Popup = Instantiate (PopUpObj);
 				m_Popup.name = "MyPopup";
 				m_Popup.transform.SetParent (CanvasObj.transform, false);
 				string item = "Successful purchased: " + result.product.id + " =>Failed (Inapp)";
@@ -533,7 +533,7 @@ public class IntegrationManager : MonoBehaviour {
         else {
    
             if (NeedPopup) {
-                GameObject m_Popup = (GameObject)Instantiate(PopUpObj);
+                GameObject m_Popup = Instantiate(PopUpObj);
                 m_Popup.name = "MyPopup";
                 m_Popup.transform.SetParent(CanvasObj.transform, false);
                 string item = "Inapp manager not initiated (Inapp)";
@@ -548,7 +548,7 @@ public class IntegrationManager : MonoBehaviour {
             if (UM_InAppPurchaseManager.Client.IsProductPurchased(InAppID))
             {
                 if (NeedPopup) {
-                    GameObject m_Popup = (GameObject)Instantiate(PopUpObj);
+                    GameObject m_Popup = Instantiate(PopUpObj);
                     m_Popup.name = "MyPopup";
                     m_Popup.transform.SetParent(CanvasObj.transform, false);
                     string item = "You have purchased this product: ";
@@ -563,7 +563,7 @@ public class IntegrationManager : MonoBehaviour {
         }
         else {
             if (NeedPopup) {
-                GameObject m_Popup = (GameObject)Instantiate(PopUpObj);
+                GameObject m_Popup = Instantiate(PopUpObj);
                 m_Popup.name = "MyPopup";
                 m_Popup.transform.SetParent(CanvasObj.transform, false);
                 string item = "Inapp manager not initiated (Inapp)";
@@ -580,7 +580,7 @@ public class IntegrationManager : MonoBehaviour {
         }
         else {
             if (NeedPopup) {
-                GameObject m_Popup = (GameObject)Instantiate(PopUpObj);
+                GameObject m_Popup = Instantiate(PopUpObj);
                 m_Popup.name = "MyPopup";
                 m_Popup.transform.SetParent(CanvasObj.transform, false);
                 string item = "Inapp manager not initiated (Inapp)";
@@ -591,9 +591,7 @@ public class IntegrationManager : MonoBehaviour {
 
     // For Getting Inapp Price
     public string getLocalizePrice(string ProductID) {
-        string _stringValue = string.Empty;
-        _stringValue = AndroidInAppPurchaseManager.Client.Inventory.GetProductDetails(ProductID).LocalizedPrice;
-        return _stringValue;
+        return AndroidInAppPurchaseManager.Client.Inventory.GetProductDetails(ProductID).LocalizedPrice;
     }
 
     [Serializable]
@@ -652,7 +650,7 @@ public class IntegrationManager : MonoBehaviour {
 	void OnNotificationIdLoaded(int notificationid) {
 		if (NeedPopup) {
 			if (notificationid >= 1) {
-				GameObject m_Popup = (GameObject)Instantiate (PopUpObj);
+				GameObject m_Popup = Instantiate (PopUpObj);
 				m_Popup.name = "MyPopup";
 				m_Popup.transform.SetParent (CanvasObj.transform, false);
 				string item = "App was laucnhed with notification id: " + notificationid.ToString () + " (Local Notifications)";

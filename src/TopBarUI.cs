@@ -92,7 +92,7 @@ public class TopBarUI : MonoBehaviour
             Singleton<GameController>.Instance.soundController.ButtonClick();
         }
         // The popup is instantiated with no parent, so it sits at the root of the scene.
-        GameObject obj = Instantiate(popUp);
+        Instantiate(popUp);
     }
 
     public void PurchaseNonConsumable(string InAppID)

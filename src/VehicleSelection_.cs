@@ -166,20 +166,19 @@ public class VehicleSelection_ : MonoBehaviour {
                 GameController.Instance.soundController.ButtonClick();
         }       
 
-        int cntr = ArrowCounter;
         // Only locked cars (flag 1) open a popup. An affordable car gets a confirmation tagged
         // "Vehicle_" plus its index; otherwise the popup points to the store.
-        if (PlayerPrefs.GetInt("VehicleBuy_" + cntr) == 1)
+        if (PlayerPrefs.GetInt("VehicleBuy_" + ArrowCounter) == 1)
         {
-            if (vehiclePrice_val[cntr] <= Constants.GetTotalCash())
+            if (vehiclePrice_val[ArrowCounter] <= Constants.GetTotalCash())
             {
-                GameObject c = Instantiate (popUp) as GameObject;
-                c.GetComponent<PopUp>().setPopUp("CONFIRMATION", "Are You Sure?", "yes", "Vehicle_" + cntr);
+                GameObject c = Instantiate (popUp);
+                c.GetComponent<PopUp>().setPopUp("CONFIRMATION", "Are You Sure?", "yes", "Vehicle_" + ArrowCounter);
                 c.transform.SetParent(parent.transform, false);
             }
             else
             {
-                GameObject c = Instantiate (popUp) as GameObject;
+                GameObject c = Instantiate (popUp);
                 c.GetComponent<PopUp>().setPopUp("NOT ENOUGH CASH", "Go to store to buy cash.", "Store", "StoreButton");
                 c.transform.SetParent(parent.transform, false);
             }
